@@ -241,12 +241,8 @@ public class GUI_Manager : MonoBehaviour {
 		soundManager.instance.playCrowd ();
 		//Goal , life and time 
 		goal.SetActive (true);
-		// timeT is never reset here, so after the first 2 seconds every later resume re-enables
-		// shooting at once.
-		if (timeT >= 2) {
-			activateShooting = true;
-			resumeEnable=false;
-		}
+		// Update re-enables shooting once timeT counts 2 seconds from here.
+		timeT = 0;
 
 		topScoreTime.enabled = topScoreArcade.enabled = true;
 		if (arcade) {
@@ -590,6 +586,10 @@ public class GUI_Manager : MonoBehaviour {
 			// Time.deltaTime is scaled by timeScale, so this counter only advances while the game
 			// is unpaused.
 			timeT += Time.deltaTime;
+			if (timeT >= 2) {
+				activateShooting = true;
+				resumeEnable=false;
+			}
 		}
 	}
 	
