@@ -74,18 +74,13 @@ namespace UnityEngine {
 			Collider own = GetComponent<Collider> ();
 			foreach (var h in hits) {
 				if (h.box.isTrigger) {
-					Send (gameObject, "OnTriggerEnter", h.box);
-					Send (h.box.gameObject, "OnTriggerEnter", own);
+					gameObject.SendMessage ("OnTriggerEnter", h.box);
+					h.box.gameObject.SendMessage ("OnTriggerEnter", own);
 				} else {
-					Send (gameObject, "OnCollisionEnter", new Collision { gameObject = h.box.gameObject });
-					Send (h.box.gameObject, "OnCollisionEnter", new Collision { gameObject = gameObject });
+					gameObject.SendMessage ("OnCollisionEnter", new Collision { gameObject = h.box.gameObject });
+					h.box.gameObject.SendMessage ("OnCollisionEnter", new Collision { gameObject = gameObject });
 				}
 			}
-		}
-
-		static void Send (GameObject target, string message, object arg) {
-			foreach (MonoBehaviour script in target.components.OfType<MonoBehaviour> ().ToArray ())
-				script.Call (message, arg);
 		}
 	}
 }

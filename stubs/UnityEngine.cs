@@ -194,9 +194,9 @@ namespace UnityEngine {
 				script.Call (on ? "OnEnable" : "OnDisable");
 		}
 
-		public void SendMessage (string methodName) {
+		public void SendMessage (string methodName, object value = null) {
 			foreach (MonoBehaviour script in components.OfType<MonoBehaviour> ().ToArray ())
-				script.Call (methodName);
+				script.Call (methodName, value);
 		}
 
 		public static GameObject Find (string name) { return all.FirstOrDefault (g => g.name == name && g.activeInHierarchy); }
