@@ -15,14 +15,14 @@ public class AdsInit : MonoBehaviour
          // Setup the manager with your ad Unit ID. Edit it in the manager itself if you wish.     
        AdsManager easyAds = AdsManager.SharedObject();  
 		
-       // show your ad every time this script runs.
-	   easyAds.ShowBanner();
-       easyAds.ShowAdmobInterstitial();
 	   easyAds.admobBannerID="YOUR_ADMOB_BANNER_UNIT_ID";
 	   // False keeps the banner at the bottom of the screen.
 	   easyAds.showBannerAtTop = false;
 	   easyAds.admobIntertitialID="YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
      easyAds.Initialize ();
+       // show your ad every time this script runs.
+	   easyAds.ShowBanner();
+       easyAds.ShowAdmobInterstitial();
     }
 
 

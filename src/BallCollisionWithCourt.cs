@@ -217,6 +217,7 @@ public class BallCollisionWithCourt : MonoBehaviour
     {
         shootApp = value;
         Trigger = false;
+        timeCheck = 0;
     }
 
     int goals;

@@ -56,11 +56,9 @@ public class Dives : MonoBehaviour
         {
             timeT2 += Time.deltaTime;
             // Once 2.5 s have passed, each frame a keeper at or beyond x = ±5 is moved back toward
-            // the middle at diveSpeed.
+            // the middle at diveSpeed; the walk animation starts once, armed with the shot below.
             if (timeT2 >= 2.5f)
             {
-                walkOnce = true;
-
                 // Post Left
                 if (player.position.x >= 5.0f)
                 {
@@ -88,6 +86,7 @@ public class Dives : MonoBehaviour
         if (PositionEnable && diveEnable == true)
         {
             playerReset = true;
+            walkOnce = true;
 
             // Dives towards the ball
             if (player.position.z - ball.position.z <= diveDistance && ball.position.x > -50.0f && ball.position.x < 50.0f)

@@ -487,7 +487,7 @@ public class GUI_Manager : MonoBehaviour {
 			MainMenu.SetActive (true);
 			instructions.SetActive(false);
 			image3.SetActive(false);
-			activateShooting = true;
+			activateShooting = !menuCheck;
 			instrucCheck = false;
 			countNextImage = 1;
 			Time.timeScale = 1;
@@ -560,10 +560,12 @@ public class GUI_Manager : MonoBehaviour {
 				//Resume
 				resume();
 			} else if (instrucCheck) {
+				// Back to the main menu if they were opened from it, else back to the game.
+				MainMenu.SetActive (menuCheck);
 				instructions.SetActive(false);
 				instructionButton.SetActive(true);
 				instrucCheck = false;
-				activateShooting = true;
+				activateShooting = !menuCheck;
 				Time.timeScale = 1;
 				
 			}else if (arcade || timeMode || practiceMode) {
@@ -579,6 +581,8 @@ public class GUI_Manager : MonoBehaviour {
 			} else if (highscore) {
 				HighScore.SetActive(false);
 				MainMenu.SetActive(true);
+				highscore = false;
+				menuCheck = true;
 			}
 		}
 		

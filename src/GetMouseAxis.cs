@@ -223,7 +223,7 @@ public class GetMouseAxis : MonoBehaviour {
 		
 		
 		
-		Mathf.Clamp(dipForce , minMaxdipPower.x , minMaxdipPower.y);
+		dipForce = Mathf.Clamp(dipForce , minMaxdipPower.x , minMaxdipPower.y);
 		
 		
 	}
@@ -268,8 +268,8 @@ public class GetMouseAxis : MonoBehaviour {
 					EndTime = Time.time;
 					getAxis = false;
 			
-					//Calling Shoot method: IF counter is greater than 5
-					if (counter > 5)
+					//Calling Shoot method: IF counter is greater than 5 and the ball is not kicked yet
+					if (counter > 5 && hitOnce)
 						ShootinitialForce ();
 					else { 
 						clearArray ();

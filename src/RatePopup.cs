@@ -32,11 +32,11 @@ public class RatePopup : MonoBehaviour
         if (Application.internetReachability != NetworkReachability.NotReachable)       //Dont Show when internet is not available
         {
             // A negative count means never ask again. Otherwise each qualifying session subtracts
-            // one, and the popup appears only on reaching exactly zero.
+            // one, and the popup appears on reaching zero, or at once when the count was already 0.
             if (showPopupNum >= 0)
             {
                 showPopupNum--;
-                if (showPopupNum == 0)
+                if (showPopupNum <= 0)
                 {
                     showPopupNum = showPopupRepetative;
                     ratePopupOBJ.SetActive(true);
@@ -49,8 +49,12 @@ public class RatePopup : MonoBehaviour
     {
         if (isAmazon)
             Application.OpenURL(amazonRateURL);
-        else
+        else if (Application.platform == RuntimePlatform.IPhonePlayer)
+            Application.OpenURL(iosRateURL);
+        else if (Application.platform == RuntimePlatform.Android)
             Application.OpenURL(androidRateURL);
+        else
+            Application.OpenURL(otherRateURL);
     }
 
     public void RateNow()       //In game button to rate the app
@@ -65,7 +69,7 @@ public class RatePopup : MonoBehaviour
     public void Close()         //In game button
     {
         Debug.Log("Cancel");
-        showPopupNum = 15;
+        showPopupNum = showPopupRepetative;
         ratePopupOBJ.SetActive(false);  //Goint to deactivate this prefab
     }
 

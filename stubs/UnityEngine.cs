@@ -113,6 +113,8 @@ namespace UnityEngine {
 
 	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
+	public enum RuntimePlatform { Android, IPhonePlayer }
+
 	/// <summary>
 	/// Keeps what the game asked of the phone: the level, the URL, whether it quit.
 	/// </summary>
@@ -120,6 +122,7 @@ namespace UnityEngine {
 		public static string levelAsked, urlOpened;
 		public static bool quit;
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static void LoadLevel (string name) { levelAsked = name; }
 		public static void OpenURL (string url) { urlOpened = url; }
 		public static void Quit () {

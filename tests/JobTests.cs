@@ -105,12 +105,13 @@ public class JobTests {
 		Run ("swipe 540 200 540 1200 5", "wait 0.1");
 		Assert.Equal (0, Find ("Ball").position.z);
 
+		GetMouseAxis.instance.minMaxdipPower = new Vector2 (0, 1);
 		Run ("swipe 540 200 1040 1200", "wait 0.1");
 		Rigidbody ball = Find ("Ball").GetComponent<Rigidbody> ();
 		Vector3 kick = GetMouseAxis.instance.Force_XYZ;
 		Assert.Equal (150, kick.z);
 		Assert.True (ball.velocity.x > kick.x, "curl pushes the ball sideways");
-		Assert.True (ball.velocity.y < kick.y, "dip pulls the ball down");
+		Assert.InRange (kick.y - ball.velocity.y, 0.01f, 0.2f);
 		Assert.Contains ("Kick", Shown ().Single (l => l.StartsWith ("sound on")));
 	}
 
@@ -136,6 +137,13 @@ public class JobTests {
 
 		Run ("key Space");
 		Assert.NotEqual (ball.ToString (), Find ("Ball").position.ToString ());
+
+		// A shot after Jump is judged 3 s after its own kick.
+		Ball (20, 0);
+		Run (Straight, "wait 2.5", "key Space");
+		Ball (20, 0);
+		Run (Straight, "wait 1.5");
+		Assert.Contains ("shown Life: Life 3", Shown ());
 	}
 
 	[Fact]
@@ -172,7 +180,8 @@ public class JobTests {
 		Run (Straight, "wait 1");
 		Assert.Contains ("shown Goal: Goal 1", Shown ());
 		Assert.Contains ("GoalCheer", Shown ().Single (l => l.StartsWith ("sound on")));
-		Run ("wait 1.7");
+		// A swipe while the ball flies is no second shot.
+		Run (Straight, "wait 1.3");
 		Assert.DoesNotContain ("shown PopupGoal", Shown ());
 		Run ("wait 0.7");
 		Assert.Contains ("shown PopupGoal", Shown ());
@@ -258,6 +267,8 @@ public class JobTests {
 		Run ("key Escape");
 		Assert.Contains ("shown MainMenu", Shown ());
 		Assert.DoesNotContain ("shown HighScore", Shown ());
+		Run ("key Escape");
+		Assert.Contains ("shown QuitPanel", Shown ());
 	}
 
 	[Fact]
@@ -290,10 +301,13 @@ public class JobTests {
 		Assert.Contains ("shown Instruction3", Shown ());
 		Run ("click GUI nextInstruction");
 		Assert.DoesNotContain ("shown Instructions", Shown ());
+		Assert.False (GUI_Manager.instance.activateShooting);
 		Assert.Equal (1, Time.timeScale);
 
 		Run ("click GUI Ibutton", "key Escape");
 		Assert.DoesNotContain ("shown Instructions", Shown ());
+		Assert.Contains ("shown MainMenu", Shown ());
+		Assert.False (GUI_Manager.instance.activateShooting);
 		Assert.Equal (1, Time.timeScale);
 	}
 
@@ -349,6 +363,14 @@ public class JobTests {
 
 	[Fact]
 	public void RatePopup_ShowsAfterTheFirstCountAndRateNowNeverAsksAgain () {
+		PlayerPrefs.SetInt ("showpopup", 0);
+		Game.Build ();
+		Assert.Contains ("shown RatePopup", Shown ());
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Run ("click Rate Rate");
+		Application.platform = RuntimePlatform.Android;
+		Assert.StartsWith ("itms-apps://", Application.urlOpened);
+
 		PlayerPrefs.DeleteAll ();
 		for (int run = 1; run <= 3; run++) {
 			Game.Build ();
