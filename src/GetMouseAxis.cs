@@ -97,7 +97,7 @@ public class GetMouseAxis : MonoBehaviour {
 		hitOnce = true;
 		getAxis = false;
 		
-		Force_XYZ = Vector3.zero;;
+		Force_XYZ = Vector3.zero;
 		
 		//This will reset all values to default
 		
@@ -126,9 +126,9 @@ public class GetMouseAxis : MonoBehaviour {
 		//timecouter is still more than zero
 		//Change time text
 		if (GUI_Manager.instance.timeModeEnable ()) {
-			// Countdown stops once the whole part falls below 1, so the display halts near 1
-			// instead of going negative.
-			if ((int)timeCount >= 1) {			
+			// Countdown stops once timeCount falls below 1, so the display halts near 1 instead
+			// of going negative.
+			if (timeCount >= 1) {			
 				//If true decrese time
 				timeCount -= Time.deltaTime;
 				timeText.text = " " + timeCount.ToString ("F2");
@@ -197,14 +197,14 @@ public class GetMouseAxis : MonoBehaviour {
 		//Applying Curl to ball
 		//With some mathematic statements logics using a Vector3 axis with xyz coordinates the ball 
 		//is drfted in air (Or bend).
-		int a = counter/4;
+		int quarter = counter/4;
 		
 		// Curl is how much the later part of the swipe bends sideways against the first quarter,
 		// divided by 1.5 and clamped.
-		if (a < counter){
-			float b = SwipeAxis [counter / 4].x - SwipeAxis [0].x;			
-			float c = SwipeAxis [counter - 1].x - SwipeAxis [counter / 4].x;			
-			CurlPower = c - b;
+		if (quarter < counter){
+			float firstQuarterX = SwipeAxis [counter / 4].x - SwipeAxis [0].x;			
+			float restX = SwipeAxis [counter - 1].x - SwipeAxis [counter / 4].x;			
+			CurlPower = restX - firstQuarterX;
 			//60/40 error in game
 			CurlPower = CurlPower/1.5f;
 			
