@@ -535,8 +535,7 @@ public class GUI_Manager : MonoBehaviour {
 			ads.ShowBanner ();
 		
 			if (adsInter == true) {
-				AdsManager ads1 = AdsManager.SharedObject ();
-				ads1.ShowAdmobInterstitial ();
+				ads.ShowAdmobInterstitial ();
 				adsInter = false;
 			}
 		
@@ -544,8 +543,8 @@ public class GUI_Manager : MonoBehaviour {
 		{
 			adsInter = true;
 			gameAd=false;
-			AdsManager ads1 = AdsManager.SharedObject ();
-			ads1.HideBanner ();
+			AdsManager ads = AdsManager.SharedObject ();
+			ads.HideBanner ();
 		}
 
 		// Keeps time frozen even if another script sets timeScale while the pause panel is up.
