@@ -12,7 +12,6 @@ public class PopUp : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		orignalScale = new Vector3 ();
 		orignalScale = gameObject.transform.localScale;
 		gameObject.transform.position = startPos.position;
 		startTime = Time.time;
